@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace DataManager{
+	public class AdsController : BaseDataController {
+		private int PlatformID = 1;
+
+		public Ads Data{
+			get{
+				if(data == null){
+					data = new Ads();
+				}
+				return (Ads)data;
+			}
+			set{
+				data = value;
+			}
+		}
+
+		// Use this for initialization
+		void Start () {
+			PlatformID = 1;
+			requestURL = APIConsts.SERVER_URL + APIConsts.GET_ADS_CONFIG + "/" + PlatformID;
+			data = new Ads();
+		}
+
+		public override void BuildWWW (string url, float timeout)
+		{
+			requestURL = APIConsts.SERVER_URL + url;
+			url = MakeRequestURL(requestURL);
+			base.BuildWWW (url, timeout);
+		}
+
+		public void GetAdsConfig(float timeout){
+			BuildWWW (APIConsts.GET_ADS_CONFIG + "/" + PlatformID, timeout);
+			SendData ();
+		}
+
+		// Update is called once per frame
+		void Update () {
+		}
+	}
+}

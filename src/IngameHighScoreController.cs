@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class IngameHighScoreController : MenuHighScoreController
+{
+  
+	#region UnityMethods
+
+	void Start()
+	{
+		Initialize();
+		InitData();
+	}
+
+	#endregion
+	
+}

@@ -1,0 +1,10 @@
+#region enum define
+
+public enum enmSoundType
+{
+    NONE = 0,
+    MUSIC,
+    SOUND
+};
+
+#endregion
