@@ -24,7 +24,7 @@ public class BaseMenuController : MonoBehaviour {
 	{
 		if (currentState != state) {
 			currentState = state;			
-			if(state != MenuState.DoIdle && sound != GameConst.GameSound.none)
+			if(state != MenuState.DoIdle && sound != GameConst.GameSound.NONE)
 			{
 				GameHelper.Instance.soundManager.PlaySound(sound.ToString(),enmSoundType.SOUND,false);
 			}

@@ -58,7 +58,7 @@ public class D7DAPIController : MonoBehaviour {
 		InitTaskQueue();
 		if(!taskQueue.Contains(TASK_ID.CREATE_USER.ToString())){
 			taskQueue.Enqueue(TASK_ID.CREATE_USER.ToString());
-			mUserInfo.Data = new UserInfo(deviceid: deviceID, username: username, password: APIConsts.DEFAULT_PASSWORD, email:APIConsts.DEFAULT_EMAIL, score: 0);
+			mUserInfo.Data = new UserInfo(deviceID: deviceID, username: username, password: APIConsts.DEFAULT_PASSWORD, email:APIConsts.DEFAULT_EMAIL, social_id: 0);
 			GetRefreshToken();
 		}
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class InternetChecker : MonoBehaviour {
 
 	const bool allowCarrierDataNetwork = false;
-	const string pingAddress = "8.8.4.4"; // Google Public DNS server
+	public string pingAddress = "8.8.4.4"; // Google Public DNS server
 	const float waitingTime = 2.0f;
 	
 	Ping ping;
