@@ -163,11 +163,11 @@ static class Scenes
 		player.AddComponent<Player>();
 		main.Player = Prefab(player);
 
-		GameObject shield = Trigger(Obj("Shield"), new Vector3(0, 0, -1), new Vector3(1.2f, 1.2f, 0.2f));
+		GameObject shield = Trigger(Obj("Shield"), new Vector3(0, 0, -1), new Vector3(1.2f, 1.2f, 0.5f));
 		shield.AddComponent<Shield>();
 		main.shield = Prefab(shield);
 
-		GameObject bomb = Trigger(Obj("Bomb"), new Vector3(0, 1, -1), new Vector3(1.2f, 1.2f, 0.2f));
+		GameObject bomb = Trigger(Obj("Bomb"), new Vector3(0, 1, -1), new Vector3(1.2f, 1.2f, 0.5f));
 		Bomb bombScript = bomb.AddComponent<Bomb>();
 		bombScript.bombAnimation = Effect("Explosion");
 		bombScript.exploisionSound = Clip(GameConst.GameSound.exploision.ToString());

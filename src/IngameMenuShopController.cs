@@ -6,6 +6,7 @@ public class IngameMenuShopController : MenuShop
     void Start()
     {
         Initialize(); 
+        RegisterRemoveAdsEvent();
     }
 	#endregion
 
