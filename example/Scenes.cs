@@ -8,7 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DataManager;
 
-static class Scenes
+public static class Scenes
 {
 	public static void Register()
 	{
@@ -67,6 +67,19 @@ static class Scenes
 		return menu;
 	}
 
+	/// <summary>D7DAPIController with its six data controllers, on the object given.</summary>
+	public static D7DAPIController ServerCalls(GameObject go)
+	{
+		D7DAPIController api = go.AddComponent<D7DAPIController>();
+		api.mUserInfo = go.AddComponent<UserInfoController>();
+		api.mCurrentHighScore = go.AddComponent<HighScoreController>();
+		api.mCurrentVersion = go.AddComponent<AppConfigController>();
+		api.mTopHighScore = go.AddComponent<TopHighScoreController>();
+		api.mRefreshToken = go.AddComponent<RefreshTokenController>();
+		api.mAdServer = go.AddComponent<AdsController>();
+		return api;
+	}
+
 	static void Loading()
 	{
 		GameObject root = Obj("GameHelper");
@@ -79,14 +92,7 @@ static class Scenes
 		helper.internetChecker = Obj("InternetChecker", root).AddComponent<InternetChecker>();
 		helper.internetChecker.pingAddress = "127.0.0.1";
 
-		GameObject api = Obj("D7DAPIController", root);
-		D7DAPIController d7 = helper.userManager = api.AddComponent<D7DAPIController>();
-		d7.mUserInfo = api.AddComponent<UserInfoController>();
-		d7.mCurrentHighScore = api.AddComponent<HighScoreController>();
-		d7.mCurrentVersion = api.AddComponent<AppConfigController>();
-		d7.mTopHighScore = api.AddComponent<TopHighScoreController>();
-		d7.mRefreshToken = api.AddComponent<RefreshTokenController>();
-		d7.mAdServer = api.AddComponent<AdsController>();
+		helper.userManager = ServerCalls(Obj("D7DAPIController", root));
 
 		GameObject ads = Obj("AdsManager", root);
 		helper.AdManager = ads.AddComponent<AdsManager>();

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using DataManager;
 using Soomla.Store;
 using StartApp;
 using UnityEngine;
@@ -59,15 +58,7 @@ public class EngineTests : IDisposable
 	{
 		GameObject holder = new GameObject("GameHelper");
 		holder.SetActive(false);
-		GameHelper helper = holder.AddComponent<GameHelper>();
-		GameObject go = new GameObject("API");
-		D7DAPIController api = helper.userManager = go.AddComponent<D7DAPIController>();
-		api.mUserInfo = go.AddComponent<UserInfoController>();
-		api.mCurrentHighScore = go.AddComponent<HighScoreController>();
-		api.mCurrentVersion = go.AddComponent<AppConfigController>();
-		api.mTopHighScore = go.AddComponent<TopHighScoreController>();
-		api.mRefreshToken = go.AddComponent<RefreshTokenController>();
-		api.mAdServer = go.AddComponent<AdsController>();
+		D7DAPIController api = holder.AddComponent<GameHelper>().userManager = Scenes.ServerCalls(new GameObject("API"));
 		EngineHost.Frame();
 		return api;
 	}

@@ -8,7 +8,7 @@ namespace StartApp
 {
 	public static class StartAppWrapper
 	{
-		public enum BannerType { AUTOMATIC, STANDARD, THREED }
+		public enum BannerType { AUTOMATIC }
 
 		static bool loaded, showing;
 

@@ -25,14 +25,10 @@ namespace Soomla
 
 namespace Soomla.Profile
 {
-	public enum Provider { FACEBOOK, GOOGLE, TWITTER }
+	public enum Provider { FACEBOOK }
 	public enum SocialActionType { UPDATE_STATUS, UPDATE_STORY, UPLOAD_IMAGE }
 
-	public class UserProfile
-	{
-		public Provider Provider;
-		public string ProfileId;
-	}
+	public class UserProfile { }
 
 	public static class ProfileEvents
 	{

@@ -47,7 +47,7 @@ namespace UnityEngine
 		public void Stop() { playing = false; }
 	}
 
-	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+	public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
 	public class Animator : Behaviour
 	{
@@ -87,7 +87,7 @@ namespace UnityEngine
 		public void Emit(int count) { emitted += count; }
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+	public enum AndroidActivityIndicatorStyle { DontShow = -1, Small = 2 }
 
 	public static class Handheld
 	{

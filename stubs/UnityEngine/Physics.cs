@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Force, Impulse }
 
 	public class Rigidbody : Component
 	{
@@ -18,6 +18,7 @@ namespace UnityEngine
 		public float mass = 1f;
 		public bool useGravity = true;
 		public Vector3 spin;
+		// Every force the scripts add is an impulse.
 		public void AddForce(Vector3 force, ForceMode mode) { velocity = velocity + force * (1f / mass); }
 		public void AddTorque(float x, float y, float z) { spin = spin + new Vector3(x, y, z); }
 	}
@@ -113,7 +114,7 @@ namespace UnityEngine
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
 				if (near <= far && near < hit.distance)
-					hit = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+					hit = new RaycastHit { collider = c, distance = near };
 			}
 			return hit.collider != null;
 		}
