@@ -9,11 +9,6 @@ using UnityEngine;
 
 	#region UnityMethods
 
-	void Start()
-	{
-		Initialize();
-       
-	}
 	#endregion
 	
 

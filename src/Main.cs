@@ -154,7 +154,7 @@ public class Main : MonoBehaviour {
 	private  bool isbombHit;
 		
 	/// <summary>
-	/// A score above the target, or any round on a level that is a multiple of 4, becomes the base
+	/// A score at or above the target, or any round on a level that is a multiple of 4, becomes the base
 	/// score for the next round and may raise the high score. The method then flags shields, bombs
 	/// or a bonus round for the next CreateNewGame.
 	/// </summary>
@@ -165,7 +165,7 @@ public class Main : MonoBehaviour {
 		int level = APIConsts.gameLevel;
 		
 		
-		if (tScore > APIConsts.target || level % 4 == 0) // Next level update
+		if (tScore >= APIConsts.target || level % 4 == 0) // Next level update
 		{
 			APIConsts.levelEndScore = APIConsts.Score;
 			if (tScore > APIConsts.highScore) {

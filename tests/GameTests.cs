@@ -148,13 +148,14 @@ public class GameTests
 	{
 		GameRun run = new GameRun(Player()).Play("wait 2; click MainMenu.OnOptionBtnClicked; click MenuOption.OnMusicBtnClicked; click MenuOption.OnSoundBtnClicked; screen; "
 			+ "click MenuOption.OnBackBtnClicked; screen; click MainMenu.OnNewGameBtnClicked; click MenuSelectGameMode.OnCreateNewGameClicked; wait 1; "
-			+ "click IngameHUDMenuController.OnPauseButtonClicked; click IngameMainMenuController.OnOptionButtonClicked; click IngameMenuOption.OnMusicBtnClicked; screen; "
+			+ "click IngameHUDMenuController.OnPauseButtonClicked; click IngameMainMenuController.OnOptionButtonClicked; screen; click IngameMenuOption.OnMusicBtnClicked; screen; "
 			+ "click IngameMenuOption.OnBackBtnClicked; screen");
 		Assert.Contains("musicButtonText: MUSIC: OFF\n  soundButtonText: SOUND: OFF\naudio: mainmenu (muted)", run.Screen(0));
 		Assert.Contains("menu: MainMenu\n", run.Screen(1));
-		Assert.Contains("menu: IngameMenuOption\n  musicButtonText: MUSIC: ON", run.Screen(2));
-		Assert.Contains("audio: mainmenu\n", run.Screen(2) + "\n");
-		Assert.Contains("menu: IngameMainMenuController", run.Screen(3));
+		Assert.Contains("menu: IngameMenuOption\n  musicButtonText: MUSIC: OFF\n  soundButtonText: SOUND: OFF", run.Screen(2));
+		Assert.Contains("menu: IngameMenuOption\n  musicButtonText: MUSIC: ON", run.Screen(3));
+		Assert.Contains("audio: mainmenu\n", run.Screen(3) + "\n");
+		Assert.Contains("menu: IngameMainMenuController", run.Screen(4));
 		Assert.Contains("\"Sound\":0", run.Prefs);
 	}
 
@@ -198,13 +199,13 @@ public class GameTests
 	[Fact]
 	public void RoundEnd_AtTheTargetClearsTheLevel_WithAFullScreenAdEveryThirdRound()
 	{
-		GameRun run = new GameRun(Player(",\"dailyplay\":2,\"gamelevel\":1,\"LevelEndScore\":60")).Play(ContinueRound
+		GameRun run = new GameRun(Player(",\"dailyplay\":2,\"gamelevel\":1,\"LevelEndScore\":50")).Play(ContinueRound
 			+ "; drag 400 300 400 300; wait 62; screen; click IngameGameClearController.OnContinueButtonClicked; wait 1; screen");
 		Assert.Contains("[audio] timeup", run.Output);
 		Assert.Contains("[ads] StartApp full screen shown", run.Output);
-		Assert.Contains("menu: IngameGameClearController\n  yourScoreText: 60\n  highScoreText: 60\n  nextTargetText: 120", run.Screen(0));
+		Assert.Contains("menu: IngameGameClearController\n  yourScoreText: 50\n  highScoreText: 50\n  nextTargetText: 120", run.Screen(0));
 		Assert.Contains("levelText: Level 2\n  targetText: Target: 120", run.Screen(1));
-		Assert.Contains("\"score\":60", run.Store);
+		Assert.Contains("\"score\":50", run.Store);
 	}
 
 	[Fact]
