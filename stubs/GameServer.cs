@@ -31,15 +31,21 @@ public class GameServer
 			: new JsonObject { ["users"] = new JsonArray(), ["highscores"] = new JsonArray() };
 	}
 
-	/// <summary>Starts the server at a free port of 127.0.0.1, keeping its store in dataDir.</summary>
-	public static GameServer Start(string dataDir)
+	/// <summary>An address at a port of 127.0.0.1 where nothing listens.</summary>
+	public static string FreeAddress()
 	{
-		GameServer server = new GameServer(dataDir);
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		server.Url = "http://127.0.0.1:" + port + "/";
+		return "http://127.0.0.1:" + port + "/";
+	}
+
+	/// <summary>Starts the server at a free port of 127.0.0.1, keeping its store in dataDir.</summary>
+	public static GameServer Start(string dataDir)
+	{
+		GameServer server = new GameServer(dataDir);
+		server.Url = FreeAddress();
 		server.listener.Prefixes.Add(server.Url);
 		server.listener.Start();
 		Task.Run(server.Serve);

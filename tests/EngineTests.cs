@@ -75,7 +75,7 @@ public class EngineTests : IDisposable
 		Assert.Equal(1, api.mUserInfo.Data.ID);
 		Assert.Contains("\"username\":\"Bob\"", File.ReadAllText(Path.Combine(dir, "server-store.json")));
 
-		APIConsts.SERVER_URL = GameRun.ClosedServer();
+		APIConsts.SERVER_URL = GameServer.FreeAddress();
 		WWW answer = null;
 		api.mTopHighScore.OnDataArrived += request => answer = request;
 		api.GetTopHighScore();

@@ -2,8 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 
 /// <summary>One run of the built example host: a fresh data folder, a command script, what it printed.</summary>
 public class GameRun
@@ -17,16 +15,6 @@ public class GameRun
 		if (prefs != null) File.WriteAllText(Path.Combine(DataDir, "PlayerPrefs.json"), prefs);
 		if (serverSettings != null) File.WriteAllText(Path.Combine(DataDir, "server.json"), serverSettings);
 		if (serverStore != null) File.WriteAllText(Path.Combine(DataDir, "server-store.json"), serverStore);
-	}
-
-	/// <summary>An address of this machine where nothing listens.</summary>
-	public static string ClosedServer()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		return "http://127.0.0.1:" + port + "/";
 	}
 
 	public GameRun Play(string commands, string serverUrl = null)

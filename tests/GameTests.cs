@@ -45,7 +45,7 @@ public class GameTests
 	[Fact]
 	public void Start_WithoutServer_StillReachesTheMainMenu()
 	{
-		GameRun run = new GameRun().Play("wait 2; screen", GameRun.ClosedServer());
+		GameRun run = new GameRun().Play("wait 2; screen", GameServer.FreeAddress());
 		Assert.DoesNotContain("Init ", run.Output);
 		Assert.Contains("menu: MainMenuRegister", run.Screen());
 	}
@@ -80,7 +80,7 @@ public class GameTests
 		GameRun run = new GameRun(Player(), Settings("200")).Play("wait 2; screen; click MainMenuUpdateVersion.OpenRateLink; "
 			+ "click MainMenuUpdateVersion.OnBackButtonClicked; screen");
 		Assert.Contains("menu: MainMenuUpdateVersion", run.Screen(0));
-		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.bottleshoot", run.Output);
+		Assert.Contains("OpenURL: " + APIConsts.ANDROID_RATE_LINK, run.Output);
 		Assert.Contains("menu: MainMenu\n", run.Screen(1));
 	}
 
@@ -126,7 +126,7 @@ public class GameTests
 	[Fact]
 	public void HighScores_WithoutServer_ShowTheInternetWarning()
 	{
-		GameRun run = new GameRun(Player()).Play("wait 2; click MainMenu.OnHighScoreBtnClicked; wait 1; screen", GameRun.ClosedServer());
+		GameRun run = new GameRun(Player()).Play("wait 2; click MainMenu.OnHighScoreBtnClicked; wait 1; screen", GameServer.FreeAddress());
 		Assert.Contains("Internet is not Available", run.Output);
 		Assert.DoesNotContain("row:", run.Screen());
 	}
@@ -292,7 +292,7 @@ public class GameTests
 		GameRun run = new GameRun(Player()).Play("wait 2; click MainMenu.OnShopBtnClicked; click MenuShop.OnRemoveAdsBtnClicked; screen; "
 			+ "click MenuShop.OnRestoreBtnClicked; screen; click MainMenu.OnNewGameBtnClicked; click MenuSelectGameMode.OnCreateNewGameClicked; wait 1; "
 			+ "click IngameHUDMenuController.OnPauseButtonClicked; click IngameMainMenuController.OnShopButtonClicked; click IngameMenuShopController.OnRemoveAdsBtnClicked; screen");
-		Assert.Contains("[store] com.rallaria.bottleshoot.no_ads_product: not paid", run.Output);
+		Assert.Contains("[store] " + InAppAssets.NO_ADS_LIFETIME_PRODUCT_ID + ": not paid", run.Output);
 		Assert.Contains("menu: MenuShop", run.Screen(0));
 		Assert.Contains("RestorePurchases", run.Output);
 		Assert.Contains("menu: MainMenu\n", run.Screen(1));

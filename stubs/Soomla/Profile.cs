@@ -41,7 +41,7 @@ namespace Soomla.Profile
 	{
 		public static void Initialize()
 		{
-			if (ProfileEvents.OnSoomlaProfileInitialized != null) ProfileEvents.OnSoomlaProfileInitialized();
+			ProfileEvents.OnSoomlaProfileInitialized?.Invoke();
 		}
 
 		public static bool IsLoggedIn(Provider provider) { return false; }

@@ -129,13 +129,13 @@ namespace Soomla.Store
 			StoreInfo.Currencies = assets.GetCurrencies().ToList();
 			StoreInfo.CurrencyPacks = assets.GetCurrencyPacks().ToList();
 			StoreInfo.Goods = assets.GetGoods().ToList();
-			StoreEvents.Raise(StoreEvents.OnSoomlaStoreInitialized);
+			StoreEvents.OnSoomlaStoreInitialized?.Invoke();
 		}
 
 		public static void RestoreTransactions()
 		{
-			StoreEvents.Raise(StoreEvents.OnRestoreTransactionsStarted);
-			if (StoreEvents.OnRestoreTransactionsFinished != null) StoreEvents.OnRestoreTransactionsFinished(true);
+			StoreEvents.OnRestoreTransactionsStarted?.Invoke();
+			StoreEvents.OnRestoreTransactionsFinished?.Invoke(true);
 		}
 	}
 
@@ -145,24 +145,24 @@ namespace Soomla.Store
 		{
 			VirtualItem item = StoreInfo.Find(itemId);
 			int balance = item.Add(amount);
-			if (item is VirtualCurrency currency && StoreEvents.OnCurrencyBalanceChanged != null) StoreEvents.OnCurrencyBalanceChanged(currency, balance, amount);
-			if (item is VirtualGood good && StoreEvents.OnGoodBalanceChanged != null) StoreEvents.OnGoodBalanceChanged(good, balance, amount);
+			if (item is VirtualCurrency currency) StoreEvents.OnCurrencyBalanceChanged?.Invoke(currency, balance, amount);
+			if (item is VirtualGood good) StoreEvents.OnGoodBalanceChanged?.Invoke(good, balance, amount);
 		}
 
 		public static void BuyItem(string itemId)
 		{
 			PurchasableVirtualItem item = (PurchasableVirtualItem)StoreInfo.Find(itemId);
 			PurchaseWithMarket market = (PurchaseWithMarket)item.PurchaseType;
-			if (StoreEvents.OnMarketPurchaseStarted != null) StoreEvents.OnMarketPurchaseStarted(item);
+			StoreEvents.OnMarketPurchaseStarted?.Invoke(item);
 			if (!Billing.Pay(market.MarketItem.ProductId))
 			{
 				Debug.Log("[store] " + itemId + ": not paid");
-				if (StoreEvents.OnMarketPurchaseCancelled != null) StoreEvents.OnMarketPurchaseCancelled(item);
+				StoreEvents.OnMarketPurchaseCancelled?.Invoke(item);
 				return;
 			}
-			if (StoreEvents.OnMarketPurchase != null) StoreEvents.OnMarketPurchase(item, "", new Dictionary<string, string>());
+			StoreEvents.OnMarketPurchase?.Invoke(item, "", new Dictionary<string, string>());
 			GiveItem(itemId, 1);
-			if (StoreEvents.OnItemPurchased != null) StoreEvents.OnItemPurchased(item, "");
+			StoreEvents.OnItemPurchased?.Invoke(item, "");
 		}
 	}
 
@@ -178,7 +178,5 @@ namespace Soomla.Store
 		public static Action<VirtualCurrency, int, int> OnCurrencyBalanceChanged;
 		public static Action<VirtualGood, int, int> OnGoodBalanceChanged;
 		public static Action<bool> OnRestoreTransactionsFinished;
-
-		internal static void Raise(Action e) { if (e != null) e(); }
 	}
 }
