@@ -56,10 +56,10 @@ public class HighScore : MonoBehaviour
 		{
 			// The new score goes in before the first entry it beats, which keeps the list
 			// descending. For example, 70 into [90, 50] lands at index 1. A score that beats no
-			// entry is not inserted.
-			for(int i = 1; i <= _highScores.Count && i <= 10; i++)
+			// entry goes last while the table has fewer than ten entries.
+			for(int i = 1; i <= _highScores.Count + 1 && i <= 10; i++)
 			{
-				if(score > _highScores[i-1].score)
+				if(i > _highScores.Count || score > _highScores[i-1].score)
 				{
 					Scores _tempScore = new Scores();
 					_tempScore.name = name;

@@ -181,6 +181,7 @@ public class IngameMenuManager : MonoBehaviour
 
 	public void ShowGameClearMenu()
 	{ 
+		Instance.gameClearMenu.UpdateText ();
 		GameHelper.Instance.menuManager.ShowMenu(GameConst.GameMenu.IngameGameClearController,false); 
 	}
 	public void ShowGameOverMenu()

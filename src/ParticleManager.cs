@@ -59,7 +59,7 @@ public class ParticleManager : MonoBehaviour {
             pe.renderer.sortingOrder = order;
             if (!IsEnit)
                 pe.Emit(emitNo);
-            pe.emit = true;
+            pe.emit = IsEnit;
         }
         
 
@@ -72,7 +72,7 @@ public class ParticleManager : MonoBehaviour {
             p.renderer.sortingOrder = order;
             if (!IsEnit)
                 p.Emit(emitNo);
-            p.emit = true;
+            p.emit = IsEnit;
         }
             
 

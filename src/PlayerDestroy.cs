@@ -1,6 +1,6 @@
 /*
- * Removes throwing objects that reach it, extending the scoring streak after a hit and resetting
- * it after a miss.
+ * Removes objects that reach it; a throwing object extends the scoring streak after a hit and
+ * resets it after a miss.
  */
 using UnityEngine;
 
@@ -12,10 +12,11 @@ public class PlayerDestroy : MonoBehaviour {
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if(other.GetComponent<Player>().isHit == true)
+		Player player = other.GetComponent<Player>();
+		if(player != null && player.isHit == true)
 		{
 			Main.Instance.ContinueHit();
-		}else
+		}else if(player != null)
 		{
 			Main.Instance.MissHit();
 		}

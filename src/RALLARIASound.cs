@@ -91,7 +91,7 @@ public class RALLARIASound {
 			return isSuccess;
 		}
 		player.clip = clip;
-		isSuccess = true;
+		isSuccess = clip != null;
 		return isSuccess;
 		
 	}

@@ -24,6 +24,13 @@ public class SocialProfileManager : MonoBehaviour {
         ProfileEvents.OnSocialActionFinished += OnSocialActionFinish;
     }
 
+    void OnDestroy ()
+    {
+        ProfileEvents.OnSoomlaProfileInitialized -= OnInitializedFinish;
+        ProfileEvents.OnLoginFinished -= OnLoginFinished;
+        ProfileEvents.OnSocialActionFinished -= OnSocialActionFinish;
+    }
+
     private void OnLoginFinished(UserProfile profile, string message)
     {
         if (message == fbStory) UpdateStory();

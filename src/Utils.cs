@@ -91,8 +91,10 @@ public class Utils : MonoBehaviour {
 
 			CryptoStream _decrptStream = new CryptoStream (_decryptionStream, decrypt, CryptoStreamMode.Read);
 
-			_decrptStream.Read (fromEncrypt2, 0, fromEncrypt2.Length);
-			return Utils.EncodingASCIIGetString (fromEncrypt2);
+			int length = 0, read;
+			while ((read = _decrptStream.Read (fromEncrypt2, length, fromEncrypt2.Length - length)) > 0)
+				length += read;
+			return Encoding.UTF8.GetString (fromEncrypt2, 0, length);
 		} catch (Exception e) {
 			Debug.Log (e.Message);
 		}

@@ -45,5 +45,7 @@ public class JSONObject
 		get { return new JSONObject(((JsonArray)node)[index]); }
 	}
 
+	public string str { get { return node is JsonValue v && v.TryGetValue(out string s) ? s : null; } }
+
 	public override string ToString() { return node == null ? "null" : node.ToJsonString(); }
 }

@@ -39,9 +39,13 @@ public class DataStructTests
 	[Fact]
 	public void AppConfigAndAds_ReadTheArraysTheServerGives_AndIgnoreAnObject()
 	{
-		AppConfig config = new AppConfig("[{\"id\":1,\"version_no\":\"200\",\"admobbannerkey\":\"b\",\"admobfullscreenkey\":\"f\",\"revmobkey\":\"r\",\"startappappkey\":\"a\",\"startappdevkey\":\"d\"}]");
+		const string Config = "{\"id\":1,\"version_no\":\"200\",\"admobbannerkey\":\"b\",\"admobfullscreenkey\":\"f\",\"revmobkey\":\"r\",\"startappappkey\":\"a\",\"startappdevkey\":\"d\"}";
+		AppConfig config = new AppConfig("[" + Config + "]");
 		Assert.Equal("200", config.VersionNo);
 		Assert.Equal("f", config.AdmobFullScreenKey);
+		Assert.Equal("d", config.StartAppDevKey);
+		config.parse(new JSONObject(Config));
+		Assert.Equal("200", config.VersionNo);
 		Assert.Equal("d", config.StartAppDevKey);
 		Assert.Null(new AppConfig("{\"version_no\":\"200\"}").VersionNo);
 

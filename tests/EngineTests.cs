@@ -157,7 +157,7 @@ public class EngineTests : IDisposable
 		EngineHost.MarkPrefab(emitter);
 		GameObject smoke = manager.CloneParticleEmitter(emitter, Vector3.zero, "FX", 1, 5, 30f, false);
 		Assert.Equal(10, smoke.GetComponent<ParticleEmitter>().emitted);
-		Assert.True(smoke.GetComponent<ParticleEmitter>().emit);
+		Assert.False(smoke.GetComponent<ParticleEmitter>().emit);
 		manager.DestroyAllParticle();
 		EngineHost.Run(0.1f);
 		Assert.True(smoke == null);

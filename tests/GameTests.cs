@@ -211,9 +211,10 @@ public class GameTests
 	[Fact]
 	public void RoundEnd_UnderTheTargetIsGameOver()
 	{
-		GameRun run = new GameRun(Player()).Play(NewRound + "; drag 400 300 400 300; wait 62; screen");
-		Assert.Contains("menu: IngameGameOverController\n  yourScoreText: 0\n  highScoreText: 0\n  targetText: 50\n  titleText: GAME OVER", run.Screen());
+		GameRun run = new GameRun(Player()).Play(NewRound + "; drag 400 300 400 300; wait 62; screen; click IngameMenuManager.ShowGameClearMenu; screen");
+		Assert.Contains("menu: IngameGameOverController\n  yourScoreText: 0\n  highScoreText: 0\n  targetText: 50\n  titleText: GAME OVER", run.Screen(0));
 		Assert.DoesNotContain("full screen shown", run.Output);
+		Assert.Contains("menu: IngameGameClearController\n  yourScoreText: 0\n  highScoreText: 0\n  nextTargetText: 50", run.Screen(1));
 	}
 
 	[Fact]

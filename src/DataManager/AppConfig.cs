@@ -118,12 +118,12 @@ namespace DataManager{
 			try{
 				if(obj != null){
 					int.TryParse(obj[IDSTRING].ToString(),out id);
-					versionNo = obj[VERSIONNO].ToString();
-					admobBannerKey = obj[ADMOBBANNERKEY].ToString();
-					admobFullScreenKey = obj[ADMOBFULLSCREENKEY].ToString();
-					revmobKey = obj[REVMOBKEY].ToString();
-					startAppAppKey = obj[STARTAPPAPPKEY].ToString();
-					startAppDevKey = obj[STARTAPPDEVKEY].ToString();
+					versionNo = obj[VERSIONNO].str;
+					admobBannerKey = obj[ADMOBBANNERKEY].str;
+					admobFullScreenKey = obj[ADMOBFULLSCREENKEY].str;
+					revmobKey = obj[REVMOBKEY].str;
+					startAppAppKey = obj[STARTAPPAPPKEY].str;
+					startAppDevKey = obj[STARTAPPDEVKEY].str;
 				}
 			}
 			catch(System.Exception ex){

@@ -15,6 +15,7 @@ namespace DataManager
 	    private byte[] body;
 	    private Dictionary<string,string> header;
 	    private WWW request;
+	    private IEnumerator sending;
 	    protected BaseDataStruct data;
 	    public RequestStatus mRequestStatus = RequestStatus.NONE;
 
@@ -100,7 +101,7 @@ namespace DataManager
 	    {
 		    startTime = Time.time;
 		    mRequestStatus = RequestStatus.REQUESTING;
-		    yield return StartCoroutine(SendDataWithTimeOut());
+		    yield return StartCoroutine(sending = SendDataWithTimeOut());
 	    }
 	
 	    public IEnumerator StartCheckTimeOut ()
@@ -119,26 +120,13 @@ namespace DataManager
 		    StartCoroutine(StartCheckTimeOut());
 	    }
 
+	    // A finished request is left to SendDataWithTimeOut, which parses it before raising OnDataArrived.
 	    protected void CheckTimeOut(){
-		    if(mRequestStatus == RequestStatus.REQUESTING && (Time.time - startTime) < (timeout)) {
-			    if(request.isDone){
-				    mRequestStatus = RequestStatus.DONE;
-
-				    if(OnDataArrived != null) OnDataArrived(request);
-			    }
-		
-		    }else if( mRequestStatus == RequestStatus.REQUESTING && (Time.time - startTime) >= (timeout)){
-			    if(request.isDone){
-				    mRequestStatus = RequestStatus.DONE;
-
-                    if (OnDataArrived != null) OnDataArrived(request);
-			    }
-			    else{
-				    mRequestStatus = RequestStatus.ERROR;
-				    StopCoroutine(SendDataWithTimeOut());
-                    errorMessage = "REQUEST IS TIMEOUT";
-				    if(OnDataArrived != null) OnDataArrived(request);
-			    }
+		    if( mRequestStatus == RequestStatus.REQUESTING && (Time.time - startTime) >= (timeout) && !request.isDone){
+			    mRequestStatus = RequestStatus.ERROR;
+			    StopCoroutine(sending);
+			    errorMessage = "REQUEST IS TIMEOUT";
+			    if(OnDataArrived != null) OnDataArrived(request);
 		    }
 	    }
 	

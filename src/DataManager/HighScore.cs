@@ -123,7 +123,7 @@ namespace DataManager
                     int.TryParse(obj["level_id"].ToString(), out level_id);
                     int.TryParse(obj["total_play"].ToString(), out totalPlay);
                     int.TryParse(obj["daily_play"].ToString(), out dailyPlay);
-                    lastDatePlay = obj["last_date_play"].ToString();
+                    lastDatePlay = obj["last_date_play"].str;
                 }
             }
             catch (System.Exception e)

@@ -59,9 +59,9 @@ namespace DataManager
                 if (obj != null)
                 {
                     int.TryParse(obj["id"].ToString(), out id);
-                    this.deviceID = obj["device_id"].ToString();
-                    this.refreshToken = obj["refresh_token"].ToString();
-                    this.expires = obj["expires"].ToString();
+                    this.deviceID = obj["device_id"].str;
+                    this.refreshToken = obj["refresh_token"].str;
+                    this.expires = obj["expires"].str;
                 }
             }
             catch (System.Exception e)

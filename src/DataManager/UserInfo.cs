@@ -137,10 +137,10 @@ namespace DataManager
                 if (obj != null)
                 {
                     int.TryParse(obj["id"].ToString(), out id);
-                    this.deviceID = obj["device_id"].ToString();
-                    this.username = obj["username"].ToString();
-                    this.password = obj["password"].ToString();
-                    this.email = obj["email"].ToString();
+                    this.deviceID = obj["device_id"].str;
+                    this.username = obj["username"].str;
+                    this.password = obj["password"].str;
+                    this.email = obj["email"].str;
                     int.TryParse(obj["social_id"].ToString(), out social_id);
                     try
                     {
