@@ -169,17 +169,17 @@ public class APIConsts : MonoBehaviour {
 	}
 
 	public static int isShield {
-		get{ return PlayerPrefs.GetInt(IS_SHIELD, 0);}
+		get{ return PlayerPrefs.GetInt(IS_SHIELD, FALSE);}
 		set{ PlayerPrefs.SetInt(IS_SHIELD, value);}
 	}
 
 	public static int isBomb {
-		get{ return PlayerPrefs.GetInt(IS_BOMB, 0);}
+		get{ return PlayerPrefs.GetInt(IS_BOMB, FALSE);}
 		set{ PlayerPrefs.SetInt(IS_BOMB, value);}
 	}
 
 	public static int isBonus {
-		get{ return PlayerPrefs.GetInt(IS_BONUS, 0);}
+		get{ return PlayerPrefs.GetInt(IS_BONUS, FALSE);}
 		set{ PlayerPrefs.SetInt(IS_BONUS, value);}
 	}
 

@@ -111,7 +111,7 @@ public class IngameMenuManager : MonoBehaviour
 		Main.Instance.CreateNewGame();
 		ShowHudMenu();
 		ShowLoadingAnim(false);
-		if (APIConsts.musicEnabled == 1) {
+		if (APIConsts.musicEnabled == APIConsts.TRUE) {
 			GameHelper.Instance.soundManager.EnableSound (enmSoundType.MUSIC, true);
 		}
 

@@ -35,9 +35,9 @@ public class Main : MonoBehaviour {
 	{
 		APIConsts.Score = 0;
 		APIConsts.TimeLimit = 60;
-		APIConsts.isShield = 0;
-		APIConsts.isBomb = 0;
-		APIConsts.isBonus = 0;
+		APIConsts.isShield = APIConsts.FALSE;
+		APIConsts.isBomb = APIConsts.FALSE;
+		APIConsts.isBonus = APIConsts.FALSE;
 		PlayerPrefs.SetInt("IncrementScore",0);
 		PlayerPrefs.SetFloat("pausetime",0);
 	}
@@ -175,16 +175,16 @@ public class Main : MonoBehaviour {
 		}
 
 		if (level >= shieldLevel) {
-			APIConsts.isShield = 1;
+			APIConsts.isShield = APIConsts.TRUE;
 		}
 		if (level >= bombLevel) {
-			APIConsts.isBomb = 1;
+			APIConsts.isBomb = APIConsts.TRUE;
 		}
 
 		// With the default interval of 4, finishing a round on level 4 or 8 flags the following
 		// round as a bonus round.
 		if (level % bonusLevelInterval == 0) {
-			APIConsts.isBonus = 1;
+			APIConsts.isBonus = APIConsts.TRUE;
 		}
 
 		// CreateNewGame counts dailyPlay up, so a full-screen ad shows after every
@@ -231,7 +231,7 @@ public class Main : MonoBehaviour {
 		// The streak restarts, so the first hit of a round scores 1.
 		PlayerPrefs.SetInt("IncrementScore",1);
 		
-		if(APIConsts.isShield==0)
+		if(APIConsts.isShield==APIConsts.FALSE)
 		{
 			isShield = false;
 		}else
@@ -242,10 +242,10 @@ public class Main : MonoBehaviour {
 			// seconds apart.
 			shieldInterval = (60- (APIConsts.gameLevel + Random.Range(5,10)))/2;
 			lastShieldTime = Time.time;
-			APIConsts.isShield = 0;
+			APIConsts.isShield = APIConsts.FALSE;
 		}
 		
-		if(APIConsts.isBomb==0)
+		if(APIConsts.isBomb==APIConsts.FALSE)
 		{
 			isBomb = false;
 		}else
@@ -255,9 +255,9 @@ public class Main : MonoBehaviour {
 			// seconds at level 4 with 5 drawn.
 			BombInterval = 60- (APIConsts.gameLevel + Random.Range(3,8));
 			lastBombTime = Time.time;
-			APIConsts.isBomb=0;
+			APIConsts.isBomb=APIConsts.FALSE;
 		}
-		if (APIConsts.isBonus == 0) {
+		if (APIConsts.isBonus == APIConsts.FALSE) {
 			isBonus = false;
 			
 			timelimit = 60;
@@ -272,7 +272,7 @@ public class Main : MonoBehaviour {
 			isBonus = true;
 			isBomb = false;
 			isShield = false;
-			APIConsts.isBonus = 0;
+			APIConsts.isBonus = APIConsts.FALSE;
 		}
 		// The round starts from the score saved by the last EndGame that qualified, so a round's
 		// points carry over only when EndGame stored them.

@@ -239,9 +239,9 @@ public class MainMenuManager : MonoBehaviour
 		Debug.Log ("OnApplicationQuit");
 		APIConsts.Score = 0;
 		APIConsts.TimeLimit = 60;
-		APIConsts.isShield = 0;
-		APIConsts.isBomb = 0;
-		APIConsts.isBonus = 0;
+		APIConsts.isShield = APIConsts.FALSE;
+		APIConsts.isBomb = APIConsts.FALSE;
+		APIConsts.isBonus = APIConsts.FALSE;
 
 		PlayerPrefs.SetInt("IncrementScore",0);
 		PlayerPrefs.SetFloat("pausetime",0);

@@ -18,18 +18,18 @@ public class MenuOption : BaseMenuController
 
     public void OnMusicBtnClicked()
     {
-        if (APIConsts.musicEnabled == 0)
+        if (APIConsts.musicEnabled == APIConsts.FALSE)
         {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.MUSIC, true);
 
-            APIConsts.musicEnabled = 1;
+            APIConsts.musicEnabled = APIConsts.TRUE;
 
         }
         else
         {
             GameHelper.Instance.soundManager.EnableSound(enmSoundType.MUSIC, false);
 
-            APIConsts.musicEnabled = 0;
+            APIConsts.musicEnabled = APIConsts.FALSE;
         }
 
         Utils.PlaySound(GameConst.GameSound.sfx_button);
@@ -39,18 +39,18 @@ public class MenuOption : BaseMenuController
 
     public void OnSoundBtnClicked()
     {
-		if (APIConsts.soundEnabled == 0)
+		if (APIConsts.soundEnabled == APIConsts.FALSE)
 		{
 			GameHelper.Instance.soundManager.EnableSound(enmSoundType.SOUND, true);
 
-			APIConsts.soundEnabled = 1;
+			APIConsts.soundEnabled = APIConsts.TRUE;
 
 		}
 		else
 		{
 			GameHelper.Instance.soundManager.EnableSound(enmSoundType.SOUND, false);
 
-			APIConsts.soundEnabled = 0;
+			APIConsts.soundEnabled = APIConsts.FALSE;
 		}
 
 		SetSoundBtnTitle();
@@ -74,7 +74,7 @@ public class MenuOption : BaseMenuController
 
 	private void SetSoundBtnTitle()
 	{
-		if (APIConsts.soundEnabled == 1) {
+		if (APIConsts.soundEnabled == APIConsts.TRUE) {
 			soundButtonText.text = "SOUND: ON";
 		} else {
 			soundButtonText.text = "SOUND: OFF";
@@ -83,7 +83,7 @@ public class MenuOption : BaseMenuController
 
 	private void SetMusicBtnTitle()
 	{
-		if (APIConsts.musicEnabled == 1) {
+		if (APIConsts.musicEnabled == APIConsts.TRUE) {
 			musicButtonText.text = "MUSIC: ON";
 		} else
 			musicButtonText.text = "MUSIC: OFF";

@@ -45,17 +45,17 @@ public class MenuSelectGameMode : BaseMenuController {
     {
         if (APIConsts.gameLevel >= shieldLevel)
         {
-            APIConsts.isShield = 1;
+            APIConsts.isShield = APIConsts.TRUE;
         }
 
         if (APIConsts.gameLevel >= bombLevel)
         {
-            APIConsts.isBomb = 1;
+            APIConsts.isBomb = APIConsts.TRUE;
         }
 
         if (APIConsts.gameLevel > 0 && APIConsts.gameLevel % bonusLevelInterval == 0)
         {
-            APIConsts.isBonus = 1;
+            APIConsts.isBonus = APIConsts.TRUE;
         }
 
         Utils.PlaySound(GameConst.GameSound.sfx_button_back);

@@ -14,7 +14,7 @@ public class MenuSelectLevel : BaseMenuController {
 
     public void OnButtonEasyClicked()
     {
-        APIConsts.gameLevel = 10;
+        APIConsts.gameLevel = (int)APIConsts.GameLevel.EASY;
 
         Utils.PlaySound(GameConst.GameSound.sfx_button);
 
@@ -23,7 +23,7 @@ public class MenuSelectLevel : BaseMenuController {
 
     public void OnButtonHardClicked()
     {
-        APIConsts.gameLevel = 50;
+        APIConsts.gameLevel = (int)APIConsts.GameLevel.HARD;
 
         Utils.PlaySound(GameConst.GameSound.sfx_button);
 
@@ -32,7 +32,7 @@ public class MenuSelectLevel : BaseMenuController {
 
     public void OnButtonNormalClicked()
     {
-        APIConsts.gameLevel = 20;
+        APIConsts.gameLevel = (int)APIConsts.GameLevel.NORMAL;
 
         Utils.PlaySound(GameConst.GameSound.sfx_button);
 

@@ -51,7 +51,7 @@ public class RALLARIASound {
 			// lasts only until the next PlaySound.
 			this.Player.volume = 0.8f;
 			// The setting is read at play time: 0 mutes, and any other value unmutes.
-			if(APIConsts.musicEnabled == 0){
+			if(APIConsts.musicEnabled == APIConsts.FALSE){
                 this.Player.mute = true;
             	}
             else{
@@ -59,7 +59,7 @@ public class RALLARIASound {
             	}
 			
 		} else {
-			if(APIConsts.soundEnabled == 0){
+			if(APIConsts.soundEnabled == APIConsts.FALSE){
                 this.Player.mute = true;
             	}
             else{

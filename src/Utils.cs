@@ -232,9 +232,9 @@ public class Utils : MonoBehaviour {
 		APIConsts.target = 50;
 		APIConsts.TimeLimit = 60;
 
-		APIConsts.isShield = 0;
-		APIConsts.isBomb = 0;
-		APIConsts.isBonus = 0;
+		APIConsts.isShield = APIConsts.FALSE;
+		APIConsts.isBomb = APIConsts.FALSE;
+		APIConsts.isBonus = APIConsts.FALSE;
 	}
 
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace DataManager{
 	public class AdsController : BaseDataController {
-		private int PlatformID = 1;
+		private int PlatformID = (int)APIConsts.PLATFORM.ANROID;
 
 		public Ads Data{
 			get{
@@ -18,7 +18,7 @@ namespace DataManager{
 
 		// Use this for initialization
 		void Start () {
-			PlatformID = 1;
+			PlatformID = (int)APIConsts.PLATFORM.ANROID;
 			requestURL = APIConsts.SERVER_URL + APIConsts.GET_ADS_CONFIG + "/" + PlatformID;
 			data = new Ads();
 		}

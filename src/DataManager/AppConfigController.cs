@@ -23,7 +23,7 @@ namespace DataManager{
 		// Use this for initialization
 		void Start () {
 			data = new AppConfig();
-			PlatformID = 1;
+			PlatformID = (int)APIConsts.PLATFORM.ANROID;
 		}
 		
 		public void GetCurrentVersion(float timeout){
