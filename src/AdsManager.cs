@@ -57,8 +57,7 @@ public class AdsManager : MonoBehaviour {
 
 	public void OnCurrentVersionDataArrived(WWW request){
 		if(string.IsNullOrEmpty(request.error) && !IsInitialized){
-			string gameVersion = APIConsts.GAME_VERSION_DEFAULT_WINDOW;
-			gameVersion = APIConsts.GAME_VERSION_DEFAULT_ANDROID;
+			string gameVersion = APIConsts.GAME_VERSION_DEFAULT_ANDROID;
 			int serverVersion = 0;
 			int thisVersion = 0;
 			int.TryParse(GameHelper.Instance.userManager.mCurrentVersion.Data.VersionNo, out serverVersion);

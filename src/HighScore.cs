@@ -13,8 +13,6 @@ public class HighScore : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		_scores = new List<Scores>();
-		
 		_scores = GetHighScore();
 		
 		for(int i = 0; i < _scores.Count; i++)

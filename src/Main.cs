@@ -161,7 +161,6 @@ public class Main : MonoBehaviour {
 	public void EndGame()
 	{
 		int tScore = APIConsts.Score;
-		int prevScore = APIConsts.levelEndScore;
 		int level = APIConsts.gameLevel;
 		
 		
@@ -549,14 +548,10 @@ public class Main : MonoBehaviour {
 		{
 			touched=false;
 			 
-			Vector3 target;
-			target = new Vector3();
-			Vector3 targetTo;
-			targetTo = new Vector3();
 			touchStart.z = Camera.main.nearClipPlane - .1f;
 			touchEnd.z = Camera.main.nearClipPlane - .08f;
-			target = Camera.main.ScreenToWorldPoint(touchStart);
-			targetTo = Camera.main.ScreenToWorldPoint(touchEnd);
+			Vector3 target = Camera.main.ScreenToWorldPoint(touchStart);
+			Vector3 targetTo = Camera.main.ScreenToWorldPoint(touchEnd);
 			Vector3 final = targetTo - target;
 			final.y = 0;
 			final.z = .2f;

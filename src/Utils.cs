@@ -198,13 +198,12 @@ public class Utils : MonoBehaviour {
 	{
 		float iHour 	= Mathf.FloorToInt(time / 3600f);
 
-		float iMins 	= Mathf.FloorToInt((float)(time - (iHour * 3600)) / 60f);
+		float iMins 	= Mathf.FloorToInt((time - (iHour * 3600)) / 60f);
 		
-		float iSecond 	= Mathf.FloorToInt((float)(time - (iHour * 3600) - (iMins * 60)));
+		float iSecond 	= Mathf.FloorToInt(time - (iHour * 3600) - (iMins * 60));
 
 			
-		string result 		= string.Format("{0:00}:{1:00}:{2:00}",iHour,iMins,iSecond);
-		return result;
+		return string.Format("{0:00}:{1:00}:{2:00}",iHour,iMins,iSecond);
 	}
 
 	/// <summary>

@@ -106,9 +106,7 @@ namespace DataManager
 	
 	    public IEnumerator StartCheckTimeOut ()
 	    {
-		    int i = 0;	
 		    while(mRequestStatus == RequestStatus.REQUESTING) {
-				    i++;
 				    yield return new WaitForSeconds (1.0f);
 				    CheckTimeOut ();
 		    }
